@@ -47,7 +47,7 @@ public class ClosedLetter : MonoBehaviour
 		mAnimator.enabled = false;
 	}
 	
-	public void Prepare(ClosedLetterAnimations animationToPlay, Attributes? attribute)
+	public void Prepare(ClosedLetterAnimations animationToPlay, Attributes? attribute = null)
 	{
 		// Opening starts from the closed position; Closing starts from the last recorded open
 		// position.

@@ -39,11 +39,11 @@ namespace peldador.Utils
 
     static void Update(float time)
     {
-      // Removal is deferred to a second pass because the list cannot change while it is being
-      // enumerated.
+      // Runs over a copy, so a callback can schedule another; removal is deferred to a second
+      // pass.
       var lDeleteItems = new List<NextFrameSchedulePayload>();
       var lFrameCount = UnityEngine.Time.frameCount;
-      foreach (var item in sSchedules)
+      foreach (var item in sSchedules.ToArray())
       {
         // An entry added during this frame's update waits for the next frame.
         if (lFrameCount != item.RegisteredFrameCount)
@@ -63,8 +63,7 @@ namespace peldador.Utils
     }
 
     /// <summary>
-    /// A callback that schedules another during Update changes the list being enumerated there,
-    /// which makes the enumerator throw.
+    /// A callback may schedule another during Update; the new one runs on the next frame.
     /// </summary>
     public static void Schedule(Action action)
     {

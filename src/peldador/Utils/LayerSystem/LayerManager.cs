@@ -410,11 +410,11 @@ namespace peldador.Utils.LayerSystem
                 bool removing = entry.Value;
 
                 int updatedInsertionOrder = effectSliceScripts[0].InsertionOrder;
-                // Only the leading group with the same InsertionOrder advances. RemoveAt without
-                // going back an index skips the next slice for one frame.
+                // Only the leading group with the same InsertionOrder advances. The index steps
+                // back after RemoveAt, so the next slice is not skipped.
                 for (int i = 0; i < effectSliceScripts.Count && effectSliceScripts[i].InsertionOrder == updatedInsertionOrder; i++)
                     if (effectSliceScripts[i].UpdateSlice(Time.deltaTime))
-                        effectSliceScripts.RemoveAt(i);
+                        effectSliceScripts.RemoveAt(i--);
 
                 if (effectSliceScripts.Count == 0)
                 {
