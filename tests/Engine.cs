@@ -1,3 +1,52 @@
+using System;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
+// The engine stand-in is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of the tests that run on the engine stand-in: each starts from an empty engine.
+/// </summary>
+public abstract class EngineTest
+{
+    /// <summary>
+    /// Seconds a frame lasts.
+    /// </summary>
+    protected const float FrameTime = 1f / 30f;
+
+    protected EngineTest()
+    {
+        EngineHost.Reset();
+        EngineHost.SetScreenSize(640, 1136);
+    }
+
+    /// <summary>
+    /// Runs frames.
+    /// </summary>
+    protected static void Step(int frames, float deltaTime = FrameTime)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            EngineHost.Step(deltaTime);
+        }
+    }
+
+    /// <summary>
+    /// Sets a serialized field, private ones included, as the engine's serializer does.
+    /// </summary>
+    protected static T Set<T>(T target, string field, object value)
+    {
+        for (Type wType = target.GetType(); wType != null; wType = wType.BaseType)
+        {
+            FieldInfo wField = wType.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (wField != null)
+            {
+                wField.SetValue(target, value);
+                return target;
+            }
+        }
+        throw new ArgumentException("No field " + field + " on " + target.GetType());
+    }
+}
