@@ -282,6 +282,7 @@ namespace peldador.Utils.LayerSystem
             {
                 mTransitioningLayers.Remove(itemToRemove);
             }
+            mInputManager.IsInputBlocked = !(mTransitioningLayers.Count == 0);
         }
 
 
