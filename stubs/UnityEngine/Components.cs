@@ -6,16 +6,11 @@ using System;
 namespace UnityEngine
 {
     /// <summary>
-    /// An orthographic camera: maps between world and screen points.
+    /// An orthographic camera (the only kind the game uses): maps between world and screen points.
     /// </summary>
     public class Camera : Behaviour
     {
         private Rect mRect = new Rect(0f, 0f, 1f, 1f);
-
-        /// <summary>
-        /// Orthographic projection (the only one this stand-in draws).
-        /// </summary>
-        public bool orthographic = true;
 
         /// <summary>
         /// Half the view height in world units.
@@ -58,14 +53,6 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Width over height of the viewport.
-        /// </summary>
-        public float aspect
-        {
-            get { return (float)pixelWidth / pixelHeight; }
-        }
-
-        /// <summary>
         /// The first enabled camera on an active object.
         /// </summary>
         public static Camera main
@@ -89,7 +76,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 wCamera = transform.position;
-            float wHalfWidth = orthographicSize * aspect;
+            float wHalfWidth = orthographicSize * pixelWidth / pixelHeight;
             return new Vector3(mRect.x * Screen.width + (position.x - wCamera.x + wHalfWidth) / (2f * wHalfWidth) * pixelWidth,
                 mRect.y * Screen.height + (position.y - wCamera.y + orthographicSize) / (2f * orthographicSize) * pixelHeight,
                 position.z - wCamera.z);
@@ -101,7 +88,7 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             Vector3 wCamera = transform.position;
-            float wHalfWidth = orthographicSize * aspect;
+            float wHalfWidth = orthographicSize * pixelWidth / pixelHeight;
             return new Vector3(wCamera.x - wHalfWidth + (position.x - mRect.x * Screen.width) / pixelWidth * 2f * wHalfWidth,
                 wCamera.y - orthographicSize + (position.y - mRect.y * Screen.height) / pixelHeight * 2f * orthographicSize,
                 wCamera.z + position.z);
@@ -116,7 +103,7 @@ namespace UnityEngine
         /// <summary>
         /// The main colour.
         /// </summary>
-        public Color color = Color.white;
+        public Color color = new Color(1f, 1f, 1f, 1f);
     }
 
     /// <summary>

@@ -44,14 +44,6 @@ namespace UnityEngine
         {
             return new Vector3(v.x, v.y, 0f);
         }
-
-        /// <summary>
-        /// "(x, y)".
-        /// </summary>
-        public override string ToString()
-        {
-            return string.Format("({0:F1}, {1:F1})", x, y);
-        }
     }
 
     /// <summary>
@@ -99,10 +91,7 @@ namespace UnityEngine
             get { return new Vector3(1f, 1f, 1f); }
         }
 
-        /// <summary>
-        /// Component-wise product.
-        /// </summary>
-        public static Vector3 Scale(Vector3 a, Vector3 b)
+        internal static Vector3 Scale(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         }
@@ -133,76 +122,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Negation.
-        /// </summary>
-        public static Vector3 operator -(Vector3 a)
-        {
-            return new Vector3(-a.x, -a.y, -a.z);
-        }
-
-        /// <summary>
         /// Scaled by a number.
         /// </summary>
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        /// <summary>
-        /// Scaled by a number.
-        /// </summary>
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return a * d;
-        }
-
-        /// <summary>
-        /// Divided by a number.
-        /// </summary>
-        public static Vector3 operator /(Vector3 a, float d)
-        {
-            return new Vector3(a.x / d, a.y / d, a.z / d);
-        }
-
-        /// <summary>
-        /// Equal within a small distance.
-        /// </summary>
-        public static bool operator ==(Vector3 a, Vector3 b)
-        {
-            Vector3 wDifference = a - b;
-            return wDifference.x * wDifference.x + wDifference.y * wDifference.y + wDifference.z * wDifference.z < 1e-10f;
-        }
-
-        /// <summary>
-        /// Not equal.
-        /// </summary>
-        public static bool operator !=(Vector3 a, Vector3 b)
-        {
-            return !(a == b);
-        }
-
-        /// <summary>
-        /// Same components.
-        /// </summary>
-        public override bool Equals(object other)
-        {
-            return other is Vector3 && x.Equals(((Vector3)other).x) && y.Equals(((Vector3)other).y) && z.Equals(((Vector3)other).z);
-        }
-
-        /// <summary>
-        /// Hash of the components.
-        /// </summary>
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(x, y, z);
-        }
-
-        /// <summary>
-        /// "(x, y, z)".
-        /// </summary>
-        public override string ToString()
-        {
-            return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
         }
     }
 
@@ -249,28 +173,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Opaque white.
-        /// </summary>
-        public static Color white
-        {
-            get { return new Color(1f, 1f, 1f, 1f); }
-        }
-
-        /// <summary>
         /// Linear interpolation, t clamped to [0, 1].
         /// </summary>
         public static Color Lerp(Color a, Color b, float t)
         {
             t = Mathf.Clamp01(t);
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-        }
-
-        /// <summary>
-        /// "RGBA(r, g, b, a)".
-        /// </summary>
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 
@@ -299,19 +207,11 @@ namespace UnityEngine
         public Vector3 size { get; set; }
 
         /// <summary>
-        /// Half the size.
-        /// </summary>
-        public Vector3 extents
-        {
-            get { return size * 0.5f; }
-        }
-
-        /// <summary>
         /// The lowest corner.
         /// </summary>
         public Vector3 min
         {
-            get { return center - extents; }
+            get { return center - size * 0.5f; }
         }
 
         /// <summary>
@@ -319,7 +219,7 @@ namespace UnityEngine
         /// </summary>
         public Vector3 max
         {
-            get { return center + extents; }
+            get { return center + size * 0.5f; }
         }
 
         /// <summary>
@@ -327,24 +227,7 @@ namespace UnityEngine
         /// </summary>
         public void Encapsulate(Vector3 point)
         {
-            SetMinMax(new Vector3(Mathf.Min(min.x, point.x), Mathf.Min(min.y, point.y), Mathf.Min(min.z, point.z)), new Vector3(Mathf.Max(max.x, point.x), Mathf.Max(max.y, point.y), Mathf.Max(max.z, point.z)));
-        }
-
-        /// <summary>
-        /// Grows the box to hold the other box.
-        /// </summary>
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.min);
-            Encapsulate(bounds.max);
-        }
-
-        /// <summary>
-        /// Whether the point is inside.
-        /// </summary>
-        public bool Contains(Vector3 point)
-        {
-            return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y && point.z >= min.z && point.z <= max.z;
+            SetMinMax(new Vector3(Math.Min(min.x, point.x), Math.Min(min.y, point.y), Math.Min(min.z, point.z)), new Vector3(Math.Max(max.x, point.x), Math.Max(max.y, point.y), Math.Max(max.z, point.z)));
         }
 
         private void SetMinMax(Vector3 min, Vector3 max)
@@ -402,10 +285,7 @@ namespace UnityEngine
             return value < min ? min : value > max ? max : value;
         }
 
-        /// <summary>
-        /// The value within [0, 1].
-        /// </summary>
-        public static float Clamp01(float value)
+        internal static float Clamp01(float value)
         {
             return Clamp(value, 0f, 1f);
         }
@@ -456,22 +336,6 @@ namespace UnityEngine
         public static float Acos(float f)
         {
             return (float)Math.Acos(f);
-        }
-
-        /// <summary>
-        /// The smaller.
-        /// </summary>
-        public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
-        /// <summary>
-        /// The larger.
-        /// </summary>
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
         }
     }
 

@@ -154,13 +154,6 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Makes an object with a transform.
-        /// </summary>
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        /// <summary>
         /// Makes an object with a transform and the given components.
         /// </summary>
         public GameObject(string name, params Type[] components) : this(name)
@@ -177,14 +170,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return mTransform; }
-        }
-
-        /// <summary>
-        /// This object.
-        /// </summary>
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         /// <summary>
@@ -360,14 +345,6 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Calls the named method on every MonoBehaviour of this object.
-        /// </summary>
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
-        /// <summary>
         /// Calls the named method on every MonoBehaviour of this object and its active
         /// descendants.
         /// </summary>
@@ -482,14 +459,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             mGameObject.SendMessage(methodName, value, options);
-        }
-
-        /// <summary>
-        /// Calls the named method on the object and its active descendants.
-        /// </summary>
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            mGameObject.BroadcastMessage(methodName, null, options);
         }
     }
 

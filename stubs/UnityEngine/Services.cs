@@ -56,11 +56,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
         /// <summary>
-        /// Seconds since the start.
-        /// </summary>
-        public static float time { get; internal set; }
-
-        /// <summary>
         /// Frames since the start.
         /// </summary>
         public static int frameCount { get; internal set; }

@@ -44,10 +44,7 @@ namespace UnityEngine
             set { mLocalRotation = value; }
         }
 
-        /// <summary>
-        /// The scale in the world.
-        /// </summary>
-        public Vector3 lossyScale
+        private Vector3 lossyScale
         {
             get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); }
         }
