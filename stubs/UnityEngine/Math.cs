@@ -128,6 +128,14 @@ namespace UnityEngine
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
+
+        /// <summary>
+        /// "(x, y, z)".
+        /// </summary>
+        public override string ToString()
+        {
+            return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
+        }
     }
 
     /// <summary>
