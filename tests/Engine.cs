@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -36,17 +34,9 @@ public abstract class EngineTest
     /// <summary>
     /// Sets a serialized field, private ones included, as the engine's serializer does.
     /// </summary>
-    protected static T Set<T>(T target, string field, object value)
+    protected static T Set<T>(T target, string field, object value) where T : UnityEngine.Object
     {
-        for (Type wType = target.GetType(); wType != null; wType = wType.BaseType)
-        {
-            FieldInfo wField = wType.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (wField != null)
-            {
-                wField.SetValue(target, value);
-                return target;
-            }
-        }
-        throw new ArgumentException("No field " + field + " on " + target.GetType());
+        EngineHost.SetSerializedField(target, field, value);
+        return target;
     }
 }

@@ -1,8 +1,6 @@
 // Stand-in only: the view prefabs under Resources/Views/, built in code in place of the
 // engine's prefab files. Each holds what its view looks up and nothing else; the art is left
 // blank. Fields are set as the engine's serializer would set them.
-using System;
-using System.Reflection;
 using peldador.tk2d;
 using peldador.Utils;
 using peldador.Utils.LayerSystem;
@@ -185,21 +183,9 @@ namespace Player
             return new AnimationClip { name = animation.ToString(), length = 0.5f, events = new AnimationEvent[] { new AnimationEvent { time = 0.5f, functionName = endEvent } } };
         }
 
-        /// <summary>
-        /// Sets a serialized field, private ones included, as the engine's serializer does.
-        /// </summary>
-        private static void Set(object target, string field, object value)
+        private static void Set(UnityEngine.Object target, string field, object value)
         {
-            for (Type wType = target.GetType(); wType != null; wType = wType.BaseType)
-            {
-                FieldInfo wField = wType.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (wField != null)
-                {
-                    wField.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException("No field " + field + " on " + target.GetType());
+            EngineHost.SetSerializedField(target, field, value);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace peldador.Utils
 {
@@ -44,9 +45,13 @@ namespace peldador.Utils
 		}
 
 		/// <summary>
-		/// The value between two keyframe values at the given progress, from 0 to 1.
+		/// The value between two keyframe values at the given progress, from 0 to 1; the values are
+		/// Vector3s.
 		/// </summary>
-		protected abstract ValueType Interpolate(ValueType from, ValueType to, float progress);
+		protected virtual ValueType Interpolate(ValueType from, ValueType to, float progress)
+		{
+			return Vector3.Lerp((Vector3)from, (Vector3)to, progress);
+		}
 
 		/// <summary>
 		/// Reads what the targets need before the animation runs on them.

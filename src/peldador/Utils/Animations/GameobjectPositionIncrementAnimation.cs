@@ -18,11 +18,6 @@ namespace peldador.Utils.Animations
 		{
 		}
 
-		protected override ValueType Interpolate(ValueType from, ValueType to, float progress)
-		{
-			return Vector3.Lerp((Vector3)from, (Vector3)to, progress);
-		}
-
 		protected override void PrepareTargets(object[] targets)
 		{
 			mInitialPositions = new Vector3[targets.Length];
