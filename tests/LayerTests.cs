@@ -141,7 +141,7 @@ public class LayerTests : LayerTest
             slice.transform.position = new Vector3(0f, 0f, 3f);
             Set(Set(slice.AddComponent<AnchoredPositioningBehaviour>(), "_anchor", new Vector2(1f, 0f)), "_pixelOffset", new Vector2(-32f, 64f));
         });
-        TestReceiver b = Layer("B");
+        TestReceiver b = Layer("B", slice => { });
         b.camera.rect = new Rect(0f, 0f, 1f, 0.5f);
 
         Manager.AddLayerOnTop(a.gameObject, false);
@@ -350,6 +350,48 @@ public class LayerTests : LayerTest
         Step(1, Frame);
         xs.Add(pair.transform.position.x);
         Assert.Equal(new[] { -1.127f, 0f, 0f, -0.563f }, xs.ConvertAll(x => (float)Math.Round(x, 3)));
+        Assert.Equal(new[] { "A added", "A removed", "B added", "B removed", "A added" }, Log);
+    }
+
+    /// <summary>
+    /// A layer hidden, stacked over and unstacked shows as on its first show: the fade comes
+    /// back to the slice's own alpha and both movements overshoot again.
+    /// </summary>
+    [Fact]
+    public void ShowsAgainAsOnTheFirstShow()
+    {
+        GameObject pair = null, moved = null, real = null;
+        TestReceiver a = Layer("A",
+            slice =>
+            {
+                Fade(pair = slice, 0f, 0.5f, 0f);
+                slice.AddComponent<LayerSliceEffectMovement>();
+            },
+            slice => Set((moved = slice).AddComponent<LayerSliceEffectMovement>(), "_timeToExecute", 0.5f).Firula = true,
+            slice =>
+            {
+                (real = slice).AddComponent<MeshFilter>().sharedMesh = Square(0.25f);
+                Set(slice.AddComponent<LayerSliceEffectRealMovement>(), "_timeToExecute", 0.5f).Firula = true;
+            });
+        TestReceiver b = Layer("B", slice => { });
+        List<float> shown = new List<float>();
+        // How far each movement got halfway through a show: its travel plus the overshoot.
+        void Show(Action show)
+        {
+            show();
+            float[] start = { moved.transform.position.x, real.transform.position.x };
+            Step(2, Frame);
+            shown.AddRange(new[] { moved.transform.position.x - start[0], real.transform.position.x - start[1] });
+            Step(4, Frame);
+        }
+        Show(() => Manager.AddLayerOnTop(a.gameObject, false));
+        Manager.RemoveLayer(a.gameObject);
+        Step(4, Frame);
+        Manager.AddLayerOnTop(b.gameObject, false);
+        Step(1, Frame);
+        Show(() => Manager.RemoveLayer(b.gameObject, true));
+        shown.Add(pair.renderer.material.color.a);
+        Assert.Equal(new[] { 0.592f, 0.262f, 0.592f, 0.262f, 0.8f }, shown.ConvertAll(x => (float)Math.Round(x, 3)));
         Assert.Equal(new[] { "A added", "A removed", "B added", "B removed", "A added" }, Log);
     }
 

@@ -10,22 +10,22 @@ namespace peldador.M2HLocalization
 	/// </summary>
 	public class M2HLocalizationParser : ILocalizationParser
 	{
-		private const string SettingsPath = "Languages/LocalizationSettings";
+		private const string SETTINGS_PATH = "Languages/LocalizationSettings";
 
-		private const string SheetPathFormat = "Languages/{0}/{1}";
+		private const string SHEET_PATH_FORMAT = "Languages/{0}/{1}";
 
 		/// <summary>
 		/// The default language's texts, by sheet title and then by entry name.
 		/// </summary>
 		public Dictionary<string, Dictionary<string, string>> ParseTexts()
 		{
-			LocalizationSettings settings = Resources.Load<LocalizationSettings>(SettingsPath);
+			LocalizationSettings settings = Resources.Load<LocalizationSettings>(SETTINGS_PATH);
 			LanguageCode language = LocalizationSettings.GetLanguageEnum(settings.defaultLangCode);
 
 			Dictionary<string, Dictionary<string, string>> texts = new Dictionary<string, Dictionary<string, string>>();
 			foreach (string sheetTitle in settings.sheetTitles)
 			{
-				TextAsset sheet = Resources.Load<TextAsset>(string.Format(SheetPathFormat, language, sheetTitle));
+				TextAsset sheet = Resources.Load<TextAsset>(string.Format(SHEET_PATH_FORMAT, language, sheetTitle));
 				texts[sheetTitle] = ParseSheet(sheet.text);
 			}
 			return texts;

@@ -3,7 +3,8 @@ using UnityEngine;
 namespace peldador.Utils.LayerSystem
 {
     /// <summary>
-    /// Fades every color container's alpha between 0 and its current value over _time seconds.
+    /// Fades every color container's alpha between 0 and the value it had on the first run, over
+    /// _time seconds.
     /// </summary>
     public abstract class BaseLayerSliceEffectFade : LayerSliceEffect
     {
@@ -24,19 +25,22 @@ namespace peldador.Utils.LayerSystem
 
         protected override void CustomInit(bool removing)
         {
-            // The current colors are taken as the target, so a container already at alpha 0 stays
-            // invisible after fading in.
+            // The colors of the first run are taken once as the target, so a container faded out
+            // to alpha 0 fades back in to its own colors.
             mColorContainers = GetColorContainers();
 
             mInitialColors = new Color[mColorContainers.Length];
             mFinalColors = new Color[mColorContainers.Length];
-            mOriginalInitialColors = new Color[mColorContainers.Length];
-            mOriginalFinalColors = new Color[mColorContainers.Length];
-
-            for (int i = 0; i < mColorContainers.Length; i++)
+            if (mOriginalInitialColors == null)
             {
-                mOriginalInitialColors[i] = new Color(mColorContainers[i].Color.r, mColorContainers[i].Color.g, mColorContainers[i].Color.b, mColorContainers[i].Color.a);
-                mOriginalFinalColors[i] = new Color(mColorContainers[i].Color.r, mColorContainers[i].Color.g, mColorContainers[i].Color.b, mColorContainers[i].Color.a);
+                mOriginalInitialColors = new Color[mColorContainers.Length];
+                mOriginalFinalColors = new Color[mColorContainers.Length];
+
+                for (int i = 0; i < mColorContainers.Length; i++)
+                {
+                    mOriginalInitialColors[i] = new Color(mColorContainers[i].Color.r, mColorContainers[i].Color.g, mColorContainers[i].Color.b, mColorContainers[i].Color.a);
+                    mOriginalFinalColors[i] = new Color(mColorContainers[i].Color.r, mColorContainers[i].Color.g, mColorContainers[i].Color.b, mColorContainers[i].Color.a);
+                }
             }
 
             mElapsedTime = 0;

@@ -50,9 +50,14 @@ namespace peldador.Utils.LayerSystem
         private Vector3 mHeightIncVector;
         private int mSkippedFrames;
 
+        private void Awake()
+        {
+            // Taken once, before the first run, as every run may clear Firula.
+            mOriginalFirulaValue = Firula;
+        }
+
         protected override void CustomInit(bool removing)
         {
-            mOriginalFirulaValue = Firula;
             Camera camera = transform.parent.camera;
             Vector3 cameraOrthographicDrawingSize = camera.GetOrtographicDrawingSize();
             mWidth = cameraOrthographicDrawingSize.x;

@@ -38,9 +38,14 @@ namespace peldador.Utils.LayerSystem
         private Vector3 mWidthIncVector;
         private Vector3 mHeightIncVector;
 
+        private void Awake()
+        {
+            // Taken once, before the first run, as every run may clear Firula.
+            mOriginalFirulaValue = Firula;
+        }
+
         protected override void CustomInit(bool removing)
         {
-            mOriginalFirulaValue = Firula;
             // The size sets how far the layer travels, so a zero size gives no visible movement.
             Vector3 size = gameObject.GetSize(true, false);
             mWidth = size.x;
