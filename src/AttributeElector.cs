@@ -19,7 +19,13 @@ public class AttributeElector
 	{
 		mSortedAttributesList = new List<Attributes>(mCompleteAttributesList);
 		// Every attribute comes up once per pass, in random order, before any repeats.
-		mSortedAttributesList.Sort((a, b) => Random.Range(-1, 2));
+		for (int wIndex = mSortedAttributesList.Count - 1; wIndex > 0; wIndex--)
+		{
+			int wOther = Random.Range(0, wIndex + 1);
+			Attributes wItem = mSortedAttributesList[wIndex];
+			mSortedAttributesList[wIndex] = mSortedAttributesList[wOther];
+			mSortedAttributesList[wOther] = wItem;
+		}
 	}
 
 	public Attributes GetNextAttribute()

@@ -28,18 +28,14 @@ public class NobilityHigh01 : RequestLetter
 		return AttributeInfluenceLevel.High;
 	}
 
-	/// <summary>
-	/// The choice text and reply text do not line up one to one: the reply under "Hang him"
-	/// mentions cut-off hands, and the reply under "Cut his hands off" speaks of killing him.
-	/// </summary>
 	protected override List<Choice> GetChoices()
 	{
 		List<Choice> choices = new List<Choice> ();
 		
-		// Hanging raises nobility by 0.2 and lowers people by 0.2.
-		choices.Add (new Choice ("Hang him", new ResponseLetter("My gratitude for getting rid of that pesky archer. He disappeared after his hands were cut off. The nobles of Tanglewood will stand by you whenever you need.", Sender, 3, RelatedAttribute, new Dictionary<Attributes, float> { { Attributes.Nobility, 0.2f }, { Attributes.People, -0.2f } })));
+		// Cutting his hands off raises nobility by 0.2 and lowers people by 0.2.
+		choices.Add (new Choice ("Cut his hands off", new ResponseLetter("My gratitude for getting rid of that pesky archer. He disappeared after his hands were cut off. The nobles of Tanglewood will stand by you whenever you need.", Sender, 3, RelatedAttribute, new Dictionary<Attributes, float> { { Attributes.Nobility, 0.2f }, { Attributes.People, -0.2f } })));
 
-		choices.Add (new Choice ("Cut his hands off", new ResponseLetter ("A nice try, Your Highness, but killing the archer ended up turning him into a martyr for the people, who are now atacking us even worse than he used to.", Sender, 3, RelatedAttribute, new Dictionary<Indicators, float> () { { Indicators.Popularity, -0.1f } }, new Dictionary<Attributes, float> { { Attributes.People, -0.2f } })));
+		choices.Add (new Choice ("Hang him", new ResponseLetter ("A nice try, Your Highness, but killing the archer ended up turning him into a martyr for the people, who are now atacking us even worse than he used to.", Sender, 3, RelatedAttribute, new Dictionary<Indicators, float> () { { Indicators.Popularity, -0.1f } }, new Dictionary<Attributes, float> { { Attributes.People, -0.2f } })));
 
 		// Hiring him is the only option that raises an indicator (warpower +0.1), at 0.2 nobility.
 		choices.Add (new Choice ("Hire him to your personal army", new ResponseLetter ("You are now allied with that criminal? I'm sorry, my liege, but you won't have our support as long as you have that archer within your ranks.", Sender, 3, RelatedAttribute, new Dictionary<Indicators, float> { { Indicators.Warpower, 0.1f } }, new Dictionary<Attributes, float> { { Attributes.Nobility, -0.2f } })));

@@ -149,7 +149,7 @@ public class GameMatchTests
 
     /// <summary>
     /// Every faction and level has a letter of its own with three choices whose replies arrive in
-    /// 3 months; a bucket of one letter gives it again.
+    /// 3 months; a bucket of one letter gives it again; a reply tells of its own choice.
     /// </summary>
     [Fact]
     public void EveryBucketHoldsItsLetterAndCycles()
@@ -166,6 +166,9 @@ public class GameMatchTests
                 Assert.Same(letter, RequestLetterManager.GetAndCheckRequestLetter(faction, level));
             }
         }
+        RequestLetter nobility = RequestLetterManager.GetAndCheckRequestLetter(Attributes.Nobility, AttributeInfluenceLevel.High);
+        Assert.Contains("killing", nobility.Choices.Find(c => c.TextBody == "Hang him").ResponseLetter.TextBody);
+        Assert.Contains("hands were cut off", nobility.Choices.Find(c => c.TextBody == "Cut his hands off").ResponseLetter.TextBody);
     }
 
     private static ResponseLetter Reply(Dictionary<Indicators, float> indicators, Dictionary<Attributes, float> attributes)

@@ -59,6 +59,8 @@ public class HelperTests : EngineTest
         Assert.Equal(4f, VectorExtensions.GetDistanceSquared(new Vector3(1f, 2f, 3f), new Vector3(1f, 2f, 5f)));
         Assert.Equal((float)System.Math.PI / 2f, new Vector2(0f, 2f).GetAngle(), 5);
         Assert.Equal((float)System.Math.PI, new Vector2(-3f, 0f).GetAngle(), 5);
+        Assert.Equal(-(float)System.Math.PI / 2f, new Vector2(0f, -2f).GetAngle(), 5);
+        Assert.Equal(0f, new Vector2(0f, 0f).GetAngle());
     }
 
     /// <summary>

@@ -156,7 +156,7 @@ public class LayerTests : LayerTest
 
     /// <summary>
     /// A hidden layer stays stacked: removing the one above with unstack brings it back, and
-    /// RemoveAndDestroy destroys the removed one once its effect ends.
+    /// RemoveAndDestroy destroys the removed one once its effect ends; A stays stacked once.
     /// </summary>
     [Fact]
     public void UnstacksAndDestroys()
@@ -177,23 +177,26 @@ public class LayerTests : LayerTest
         Assert.True(b != null);
         Step(1, Frame);
         Assert.True(b == null);
+        Assert.Equal(1, Manager.GetCurrentMaxDepth());
         Assert.Equal(new[] { "A added", "A removed", "B added", "A added", "B removed" }, Log);
     }
 
     /// <summary>
-    /// A layer removed while its adding effect plays goes once that effect ends.
+    /// A layer removed while its adding effect plays goes once that effect ends, destroyed as asked.
     /// </summary>
     [Fact]
     public void QueuesRemovalWhileAdding()
     {
         TestReceiver a = Layer("A", slice => Fade(slice, 0f, 0.5f, 0f));
         Manager.AddLayerOnTop(a.gameObject, false);
-        Manager.RemoveLayer(a.gameObject);
+        Manager.RemoveLayer(a.gameObject, false, true);
         Step(3, Frame);
         Assert.Same(a.gameObject, Manager.GetCurrentTopLayer());
         Step(3, Frame);
         Assert.Null(Manager.GetCurrentTopLayer());
         Assert.Equal(new[] { "A added", "A removed" }, Log);
+        Step(1, Frame);
+        Assert.True(a == null);
     }
 
     /// <summary>
@@ -212,7 +215,7 @@ public class LayerTests : LayerTest
 
     /// <summary>
     /// ClearAllLayers removes the layers whose receiver should go on clean, keeps the others and
-    /// leaves them their input.
+    /// leaves them their input; the removed ones are destroyed.
     /// </summary>
     [Fact]
     public void ClearsRemovableLayers()
@@ -225,7 +228,9 @@ public class LayerTests : LayerTest
         Step(1, Frame);
 
         Manager.ClearAllLayers();
+        Assert.False(b.camera.enabled);
         Click(Centre);
+        Assert.True(b == null);
         Assert.Same(a.gameObject, Manager.GetCurrentTopLayer());
         Assert.Equal(new[] { "A added", "B added", "A Began", "A Ended" }, Log);
     }

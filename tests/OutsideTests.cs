@@ -50,7 +50,7 @@ public class OutsideTests : EngineTest
     }
 
     /// <summary>
-    /// The LoadFromUrl coroutine gives the texture the size of a file:// PNG once the download is over.
+    /// The LoadFromUrl coroutine gives the texture the size of a file:// PNG once the download is over, and the URL-only overload at once.
     /// </summary>
     [Fact]
     public void TextureLoadsFromFileUrl()
@@ -72,6 +72,9 @@ public class OutsideTests : EngineTest
             Step(1);
             Assert.Equal(3, texture.width);
             Assert.Equal(2, texture.height);
+
+            // The overload without a texture loads it before returning it.
+            Assert.Equal(3, Texture2DExtensions.LoadFromUrl("file://" + path).width);
         }
         finally
         {

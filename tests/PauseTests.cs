@@ -35,7 +35,7 @@ public class PauseTests : EngineTest
     }
 
     /// <summary>
-    /// Pausing and resuming a group reaches bodies, trails, animators, particles, pausable behaviours and plug-ins below it.
+    /// Pausing and resuming a group reaches bodies, trails, animators, particles, pausable behaviours and plug-ins below it; what was still stays still.
     /// </summary>
     [Fact]
     public void GroupPausesAndRestoresItsHierarchy()
@@ -54,6 +54,12 @@ public class PauseTests : EngineTest
         ParticleSystem particles = child.AddComponent<ParticleSystem>();
         Walker walker = child.AddComponent<Walker>();
         child.AddComponent<TextMesh>();
+        GameObject still = new GameObject("still");
+        still.transform.parent = root.transform;
+        Rigidbody kinematic = still.AddComponent<Rigidbody>();
+        kinematic.isKinematic = true;
+        ParticleSystem stopped = still.AddComponent<ParticleSystem>();
+        stopped.isPlaying = false;
 
         group.SetPauseState(true);
         Assert.True(body.isKinematic);
@@ -71,6 +77,8 @@ public class PauseTests : EngineTest
         Assert.True(particles.isPlaying);
         Assert.False(walker.IsPaused);
         Assert.Equal(2, walker.Calls);
+        Assert.True(kinematic.isKinematic);
+        Assert.False(stopped.isPlaying);
         Assert.Equal(new[] { "child:True", "child:False" }, plugin.Log);
     }
 

@@ -57,7 +57,7 @@ public class PersistenceTests : EngineTest, IDisposable
     }
 
     /// <summary>
-    /// The buffered manager reads its unsaved sets, writes on Save only, and DeleteKey keeps a key from being saved.
+    /// The buffered manager reads its unsaved sets, writes on Save only and to the file, and DeleteKey keeps a key from being saved, DeleteAll forgets what was read.
     /// </summary>
     [Fact]
     public void BufferedManagerWritesOnSave()
@@ -70,6 +70,7 @@ public class PersistenceTests : EngineTest, IDisposable
         Assert.False(PlayerPrefs.HasKey("coins"));
 
         manager.Save();
+        EngineHost.Reset();
         Assert.Equal(5, PlayerPrefs.GetInt("coins", 0));
         Assert.Equal("duke", PlayerPrefs.GetString("title", null));
 
@@ -78,6 +79,13 @@ public class PersistenceTests : EngineTest, IDisposable
         Assert.Equal(7, manager.GetInt32("coins", 7));
         manager.Save();
         Assert.False(PlayerPrefs.HasKey("coins"));
+
+        // DeleteAll also forgets the values that were only read.
+        BufferedPersistenceManager reader = new BufferedPersistenceManager(mPrefs);
+        Assert.Equal("duke", reader.GetString("title", null));
+        reader.DeleteAll();
+        Assert.Null(reader.GetString("title", null));
+        Assert.False(reader.HasKey("title"));
     }
 
     /// <summary>

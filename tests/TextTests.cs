@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+using System.Threading.Tasks;
 using peldador.tk2d;
 using peldador.Utils;
 using peldador.Utils.Text;
@@ -38,7 +39,7 @@ public class TextTests : EngineTest
     }
 
     /// <summary>
-    /// Following a template wraps at the last blank to its lines, and shrinks the scale when a line cannot wrap.
+    /// Following a template wraps at the last blank to its lines, and shrinks the scale when a line cannot wrap, down to above zero.
     /// </summary>
     [Fact]
     public void FormatterWrapsAndShrinksToTheTemplate()
@@ -55,6 +56,13 @@ public class TextTests : EngineTest
         Tk2dTextMeshContainer shrunk = Mesh("xxxxxxx");
         Assert.Equal("aaaaaaaaa", TextMeshFormatter.FormatTextMeshFollowingTemplate(shrunk, "aaaaaaaaa", true));
         Assert.Equal(0.75f, shrunk.Scale.x, 3);
+
+        // More explicit lines than the template has cannot be fitted: it ends, shrunk.
+        Tk2dTextMeshContainer broken = Mesh("xxxxxxxx");
+        Task<string> formatting = Task.Run(() => TextMeshFormatter.FormatTextMeshFollowingTemplate(broken, "a\nb", true));
+        Assert.True(formatting.Wait(10000));
+        Assert.Equal("a\nb", formatting.Result);
+        Assert.True(broken.Scale.x > 0f);
     }
 
     /// <summary>
@@ -73,6 +81,11 @@ public class TextTests : EngineTest
 
         Assert.Equal(3, interpreter.GetTextSize());
         Assert.Equal(new[] { "{red}a", "{blue}b", "c" }, fragments);
+
+        // Tags one after another go out together, with the character after the last.
+        interpreter.Begin("{red}{blue}a");
+        Assert.Equal("{red}{blue}a", interpreter.GetNextFragmentToWrite());
+        Assert.Null(interpreter.GetNextFragmentToWrite());
     }
 
     /// <summary>

@@ -331,19 +331,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Square root.
+        /// Angle in radians of the point (x, y) from the x axis, from -PI to PI.
         /// </summary>
-        public static float Sqrt(float f)
+        public static float Atan2(float y, float x)
         {
-            return (float)Math.Sqrt(f);
-        }
-
-        /// <summary>
-        /// Arc cosine in radians.
-        /// </summary>
-        public static float Acos(float f)
-        {
-            return (float)Math.Acos(f);
+            return (float)Math.Atan2(y, x);
         }
     }
 

@@ -21,7 +21,7 @@ namespace peldador.Utils
 		public static string RemoveExtension(this string @string)
 		{
 			int lastDotIdx = @string.LastIndexOf('.');
-			return @string.Substring(0, lastDotIdx);
+			return lastDotIdx < 0 ? @string : @string.Substring(0, lastDotIdx);
 		}
 		
 		public static string ToResourcesFilePath(this string @string)

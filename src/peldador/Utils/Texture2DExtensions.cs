@@ -19,7 +19,11 @@ namespace peldador.Utils
 		public static Texture2D LoadFromUrl(string url)
 		{
 			Texture2D texture = new Texture2D(1, 1, TextureFormat.DXT1, false);
-			texture.LoadFromUrl(url);
+			// Runs the download to its end, so the texture is loaded when it is returned.
+			IEnumerator loading = texture.LoadFromUrl(url);
+			while (loading.MoveNext())
+			{
+			}
 			return texture;
 		}
 	}

@@ -16,8 +16,7 @@ namespace peldador.Utils
 
 		public static float GetAngle(this Vector2 vector)
 		{
-			float mod = Mathf.Sqrt(Mathf.Pow(vector.x, 2) + Mathf.Pow(vector.y, 2));
-			float value = Mathf.Acos(vector.x / mod);
+			float value = Mathf.Atan2(vector.y, vector.x);
 			return value;
 		}
 	}

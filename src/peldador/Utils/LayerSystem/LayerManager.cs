@@ -39,8 +39,9 @@ namespace peldador.Utils.LayerSystem
         /// layer can play an adding and a removing transition at once.
         /// </summary>
         private Dictionary<KeyValuePair<GameObject, bool>, List<LayerSlice>> mTransitioningLayers = new Dictionary<KeyValuePair<GameObject, bool>, List<LayerSlice>>();
-        // Just to take removal calls on mid-effect from main thread
-        List<GameObject> mRemovalQueue = new List<GameObject>();
+        // Just to take removal calls on mid-effect from main thread, each with its unstackPrevious
+        // flag
+        List<KeyValuePair<GameObject, bool>> mRemovalQueue = new List<KeyValuePair<GameObject, bool>>();
 
 
         List<GameObject> mLayerStack = new List<GameObject>();
@@ -196,7 +197,9 @@ namespace peldador.Utils.LayerSystem
             newLayerCamera.depth = mLayerStack.Count;
             newLayerObj.transform.position = new Vector3(0, BASE_HEIGHT + HEIGHT_INC * mLayerStack.Count, 0);
 
-            mLayerStack.Add(newLayerObj);
+            // A layer unstacked or shown again is already stacked, and keeps its place.
+            if (!mLayerStack.Contains(newLayerObj))
+                mLayerStack.Add(newLayerObj);
 
             if (dataPack != null)
                 inputReceivable.OnDataPackReceived(dataPack);
@@ -263,7 +266,7 @@ namespace peldador.Utils.LayerSystem
             {
                 // Each removal plays a transition and adds a transitioning entry; those entries
                 // for clean-removable layers are dropped below, so their effects stop where they
-                // are.
+                // are and the removals end at once.
                 RemoveLayer(itemToRemove, false, true);
             }
 
@@ -281,6 +284,13 @@ namespace peldador.Utils.LayerSystem
             foreach (KeyValuePair<GameObject, bool> itemToRemove in animingItemsToRemove)
             {
                 mTransitioningLayers.Remove(itemToRemove);
+                // A cut-off removal ends as a finished one does: destroyed if asked, camera off.
+                if (itemToRemove.Value)
+                {
+                    if (itemToRemove.Key.GetComponent<IInputReceivable>().RemoveAndDestroy)
+                        GameObject.Destroy(itemToRemove.Key);
+                    itemToRemove.Key.GetComponent<Camera>().enabled = false;
+                }
             }
             mInputManager.IsInputBlocked = !(mTransitioningLayers.Count == 0);
         }
@@ -308,10 +318,10 @@ namespace peldador.Utils.LayerSystem
             removedInputLayer.RemoveAndDestroy = removeAndDestroy;
 
             // A layer still fading in is not removed now. It is queued and removed when some
-            // transition finishes.
+            // transition finishes; the unstacking and the leaving of the stack wait with it.
             if (IsLayerUnderAdding(removedLayerObj))
             {
-                mRemovalQueue.Add(removedLayerObj);
+                mRemovalQueue.Add(new KeyValuePair<GameObject, bool>(removedLayerObj, unstackPrevious));
             }
             else
             {
@@ -328,12 +338,12 @@ namespace peldador.Utils.LayerSystem
                 OrganizeEffects(removedLayerObj, true, removeAndDestroy);
             }
 
-            if (unstackPrevious)
+            if (unstackPrevious && !mLayersList.Contains(removedLayerObj))
                 AddLayerOnTop(mLayerStack[mLayerStack.IndexOf(removedLayerObj) - 1], true, null, true);
 
             // Layers removed without destroy stay in mLayerStack, so they can be brought back
             // later by unstacking.
-            if(removedInputLayer.RemoveAndDestroy)
+            if(removedInputLayer.RemoveAndDestroy && !mLayersList.Contains(removedLayerObj))
                 mLayerStack.Remove(removedLayerObj);
         }
 
@@ -434,12 +444,13 @@ namespace peldador.Utils.LayerSystem
                     mTransitioningLayers.Remove(entry);
                     mInputManager.IsInputBlocked = !(mTransitioningLayers.Count == 0);
 
-                    // Only one queued removal is run per finished transition.
+                    // Only one queued removal is run per finished transition, with the flags it was
+                    // asked with.
                     if (mRemovalQueue.Count > 0)
                     {
-                        GameObject layerToBeRemoved = mRemovalQueue[0];
+                        KeyValuePair<GameObject, bool> layerToBeRemoved = mRemovalQueue[0];
                         mRemovalQueue.RemoveAt(0);
-                        RemoveLayer(layerToBeRemoved);
+                        RemoveLayer(layerToBeRemoved.Key, layerToBeRemoved.Value, layerToBeRemoved.Key.GetComponent<IInputReceivable>().RemoveAndDestroy);
                     }
                 }
             }

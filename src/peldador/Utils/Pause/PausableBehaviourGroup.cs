@@ -50,11 +50,13 @@ namespace peldador.Utils.Pause
             // components that were paused.
             if (isPaused)
             {
-                mPausedRigidBodies.AddRange(GetComponentsInChildren<Rigidbody>());
+                // Kinematic bodies, disabled animators and stopped particle systems are left out,
+                // so resume does not set them moving.
+                mPausedRigidBodies.AddRange(GetComponentsInChildren<Rigidbody>().Where((rigidBody) => !rigidBody.isKinematic));
                 mTrailRenderers.AddRange(GetComponentsInChildren<TrailRenderer>());
-                mPausedAnimators.AddRange(GetComponentsInChildren<Animator>());
+                mPausedAnimators.AddRange(GetComponentsInChildren<Animator>().Where((animator) => animator.enabled));
                 mPausableBehaviours.AddRange(GetComponentsInChildren<PausableBehaviour>());
-                mPausedParticleSystems.AddRange(GetComponentsInChildren<ParticleSystem>());
+                mPausedParticleSystems.AddRange(GetComponentsInChildren<ParticleSystem>().Where((particleSystem) => particleSystem.isPlaying));
 
                 foreach (System.Type behaviourType in sPlugins.Keys)
                 {

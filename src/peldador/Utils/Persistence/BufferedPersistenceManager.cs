@@ -131,8 +131,8 @@ namespace peldador.Utils.Persistence
 		public override void DeleteAll()
         {
             // Keys are copied first, since removing entries would invalidate an enumerator over
-            // the live collection.
-            string[] keys = mSettedKeysAndValues.Keys.ToArray();
+            // the live collection. The read cache holds every key read or set.
+            string[] keys = mGotKeysAndValues.Keys.ToArray();
 
             foreach (string key in keys)
             {
@@ -147,8 +147,9 @@ namespace peldador.Utils.Persistence
 		
 		public override bool HasKey(string key)
         {
-            // Any key read or set since construction counts as present without consulting storage.
-            if (mGotKeysAndValues.ContainsKey(key))
+            // A key set since construction counts as present without consulting storage; one only
+            // read may hold just the default.
+            if (mSettedKeysAndValues.ContainsKey(key))
             {
                 return true;
             }
@@ -165,7 +166,8 @@ namespace peldador.Utils.Persistence
 		
 		public override void Save()
 		{
-            // Writes only keys set through this manager, each with the type it was last set as.
+            // Writes only keys set through this manager, each with the type it was last set as,
+            // then has the file interface save them.
             foreach (string key in mSettedKeysAndValues.Keys)
             {
                 object value = mSettedKeysAndValues[key];
@@ -173,6 +175,7 @@ namespace peldador.Utils.Persistence
                 
                 SaveValue(key, value, type);
             }
+            base.Save();
 		}
 	}
 }

@@ -65,6 +65,10 @@ namespace peldador.Utils.Text
 						{
 							foundClosingColorTag = true;
 						}
+						else if (currentCharacter == OPENING_COLOR_IDENTIFIER)
+						{
+							foundClosingColorTag = false;
+						}
 						else if (foundClosingColorTag)
 						{
 							inBetweenColorTags = true;	

@@ -24,7 +24,9 @@ namespace peldador.Utils.Text
 			int numberOfLines = int.MaxValue;
 			int lastBlankIdx = -1;
 			var charactersLength = CreateCharactersLengthDictionary(textMesh);
-            while (numberOfLines > maxLines || totalLength > maxLineLength)
+            // After the first pass, shrinking stops before the scale reaches zero, as it cannot undo
+            // explicit line breaks nor fit any text in no width.
+            while ((numberOfLines > maxLines || totalLength > maxLineLength) && (j == 0 || textMesh.Scale.x > reductionSize.x))
             {
                 if (j > 0)
                 {
