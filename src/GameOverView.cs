@@ -19,10 +19,11 @@ public class GameOverView : IInputReceivable
 
     private void Awake ()
     {
-        // Only the second action does any work. Retry reloads the Gameplay scene, which rebuilds
-        // the match from scratch.
+        // Only the second action does any work. Retry clears the layers, whose views the load
+        // destroys, and reloads the Gameplay scene, which rebuilds the match from scratch.
         this.RegisterButtonAction (this._retryButton.name, delegate (GameObject gameobject) {}, delegate (GameObject gameobject)
         {
+            LayerManager.Instance.ClearAllLayers();
             UnityEngine.Application.LoadLevel("Gameplay");
         });
     }

@@ -156,7 +156,7 @@ public class LayerTests : LayerTest
 
     /// <summary>
     /// A hidden layer stays stacked: removing the one above with unstack brings it back, and
-    /// RemoveAndDestroy destroys the removed one once its effect ends; A stays stacked once.
+    /// RemoveAndDestroy destroys the removed one once its effect ends; A stays stacked once, in its place.
     /// </summary>
     [Fact]
     public void UnstacksAndDestroys()
@@ -178,6 +178,7 @@ public class LayerTests : LayerTest
         Step(1, Frame);
         Assert.True(b == null);
         Assert.Equal(1, Manager.GetCurrentMaxDepth());
+        Assert.Equal(0f, a.camera.depth);
         Assert.Equal(new[] { "A added", "A removed", "B added", "A added", "B removed" }, Log);
     }
 
@@ -215,7 +216,7 @@ public class LayerTests : LayerTest
 
     /// <summary>
     /// ClearAllLayers removes the layers whose receiver should go on clean, keeps the others and
-    /// leaves them their input; the removed ones are destroyed.
+    /// leaves them their input; the removed ones, one still fading in too, are destroyed.
     /// </summary>
     [Fact]
     public void ClearsRemovableLayers()
@@ -223,14 +224,16 @@ public class LayerTests : LayerTest
         TestReceiver a = Layer("A", slice => { });
         a.Kept = true;
         TestReceiver b = Layer("B", slice => { });
+        TestReceiver c = Layer("C", slice => Fade(slice, 0f, 0.5f, 0f));
         Manager.AddLayerOnTop(a.gameObject, false);
         Manager.AddLayerOnTop(b.gameObject, false);
         Step(1, Frame);
+        Manager.AddLayerOnTop(c.gameObject, false);
 
         Manager.ClearAllLayers();
-        Assert.False(b.camera.enabled);
+        Assert.False(b.camera.enabled || c.camera.enabled);
         Click(Centre);
-        Assert.True(b == null);
+        Assert.True(b == null && c == null);
         Assert.Same(a.gameObject, Manager.GetCurrentTopLayer());
         Assert.Equal(new[] { "A added", "B added", "A Began", "A Ended" }, Log);
     }
@@ -360,12 +363,13 @@ public class LayerTests : LayerTest
 
     /// <summary>
     /// A layer hidden, stacked over and unstacked shows as on its first show: the fade comes
-    /// back to the slice's own alpha and both movements overshoot again.
+    /// back to the slice's own alpha, both movements overshoot again and end where they rested,
+    /// and the scale comes back to the child's own.
     /// </summary>
     [Fact]
     public void ShowsAgainAsOnTheFirstShow()
     {
-        GameObject pair = null, moved = null, real = null;
+        GameObject pair = null, moved = null, real = null, scaled = null;
         TestReceiver a = Layer("A",
             slice =>
             {
@@ -377,6 +381,11 @@ public class LayerTests : LayerTest
             {
                 (real = slice).AddComponent<MeshFilter>().sharedMesh = Square(0.25f);
                 Set(slice.AddComponent<LayerSliceEffectRealMovement>(), "_timeToExecute", 0.5f).Firula = true;
+            },
+            slice =>
+            {
+                Set(slice.AddComponent<LayerSliceEffectScale>(), "_timeAndScales", new[] { new TimeAndScale(0f, Vector3.zero), new TimeAndScale(0.5f, Vector3.one) });
+                (scaled = new GameObject("child")).transform.parent = slice.transform;
             });
         TestReceiver b = Layer("B", slice => { });
         List<float> shown = new List<float>();
@@ -395,8 +404,8 @@ public class LayerTests : LayerTest
         Manager.AddLayerOnTop(b.gameObject, false);
         Step(1, Frame);
         Show(() => Manager.RemoveLayer(b.gameObject, true));
-        shown.Add(pair.renderer.material.color.a);
-        Assert.Equal(new[] { 0.592f, 0.262f, 0.592f, 0.262f, 0.8f }, shown.ConvertAll(x => (float)Math.Round(x, 3)));
+        shown.AddRange(new[] { pair.renderer.material.color.a, moved.transform.position.x, real.transform.position.x, scaled.transform.localScale.x });
+        Assert.Equal(new[] { 0.592f, 0.262f, 0.592f, 0.262f, 0.8f, 0f, 0f, 1f }, shown.ConvertAll(x => (float)Math.Round(x, 3)));
         Assert.Equal(new[] { "A added", "A removed", "B added", "B removed", "A added" }, Log);
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Player;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -89,7 +90,7 @@ public class PlayerTests
 
     /// <summary>
     /// Playing on until an indicator is at 0 shows its game over message; Retry starts a new match
-    /// on turn 1.
+    /// on turn 1, whose screen takes taps.
     /// </summary>
     [Fact]
     public void GameOverShowsItsMessageAndRetryStartsAgain()
@@ -110,6 +111,13 @@ public class PlayerTests
         Assert.DoesNotContain("GameOverText", screen);
         Assert.Contains("TurnText: TURN 1\n", screen);
         Assert.All(sHud, text => Assert.Contains(text + "100%", screen));
+
+        // A tap on no button after Retry changes nothing.
+        EngineHost.SetMouse(new Vector3(5f, 5f, 0f), true);
+        EngineHost.Step(1f / 30f);
+        EngineHost.SetMouse(new Vector3(5f, 5f, 0f), false);
+        EngineHost.Step(1f / 30f);
+        Assert.Contains("TurnText: TURN 2\n", GamePlayer.Run("1"));
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ public class TextTests : EngineTest
     }
 
     /// <summary>
-    /// Typing sends one fragment per interval, stops while paused, then finishes; End(false) types all at once.
+    /// Typing sends one fragment per interval, stops while paused, then finishes; End(false) types all at once; a closing tag does not keep it going.
     /// </summary>
     [Fact]
     public void TypingTypesEveryFragmentThenFinishes()
@@ -121,10 +121,18 @@ public class TextTests : EngineTest
         Step(5, 0.1f);
         Assert.Equal("[hey]", recorder.Typed.ToString());
         Assert.Equal(new[] { false, false }, finished);
+
+        // A closing tag is a fragment of its own, and typing still ends after it.
+        recorder.Typed.Clear();
+        typing.TextInterpreter = new ColoredTextInterpreter();
+        typing.Begin("{red}a{white}", 0.1f);
+        Step(3, 0.1f);
+        Assert.Equal("{red}a{white}", recorder.Typed.ToString());
+        Assert.Equal(new[] { false, false, false }, finished);
     }
 
     /// <summary>
-    /// The marquee runs the number to its goal in the custom format, then raises OnEnded once.
+    /// The marquee runs the number to its goal in the custom format, then raises OnEnded once; a new goal runs on from the start value.
     /// </summary>
     [Fact]
     public void MarqueeReachesItsGoal()
@@ -145,5 +153,11 @@ public class TextTests : EngineTest
         Assert.Equal("10 gold", mesh.Text);
         Assert.Equal(1, ended);
         Assert.False(marquee.IsRunning);
+
+        // A new goal set at once runs on from the new start.
+        marquee.StartRunning(mesh, 100f, 200f, 1f);
+        marquee.SetNewGoal(300f);
+        Step(1, 0.5f);
+        Assert.Equal("200 gold", mesh.Text);
     }
 }

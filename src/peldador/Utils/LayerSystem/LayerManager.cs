@@ -192,10 +192,11 @@ namespace peldador.Utils.LayerSystem
             newLayerCamera.orthographicSize = LayerManager.RequiredOrtographicSize * newLayerCamera.rect.height;
 
             newLayerCamera.clearFlags = CameraClearFlags.Depth;
-            // Depth and height come from the stack count, so later layers draw over earlier ones
-            // and sit 10 units higher in the world.
-            newLayerCamera.depth = mLayerStack.Count;
-            newLayerObj.transform.position = new Vector3(0, BASE_HEIGHT + HEIGHT_INC * mLayerStack.Count, 0);
+            // Depth and height come from the layer's place in the stack, so later layers draw over
+            // earlier ones and sit 10 units higher in the world.
+            int stackPlace = mLayerStack.Contains(newLayerObj) ? mLayerStack.IndexOf(newLayerObj) : mLayerStack.Count;
+            newLayerCamera.depth = stackPlace;
+            newLayerObj.transform.position = new Vector3(0, BASE_HEIGHT + HEIGHT_INC * stackPlace, 0);
 
             // A layer unstacked or shown again is already stacked, and keeps its place.
             if (!mLayerStack.Contains(newLayerObj))
@@ -266,7 +267,10 @@ namespace peldador.Utils.LayerSystem
             {
                 // Each removal plays a transition and adds a transitioning entry; those entries
                 // for clean-removable layers are dropped below, so their effects stop where they
-                // are and the removals end at once.
+                // are and the removals end at once. A layer still fading in is removed now too, not
+                // queued, and a removal queued before goes.
+                mTransitioningLayers.Remove(new KeyValuePair<GameObject, bool>(itemToRemove, false));
+                mRemovalQueue.RemoveAll((queued) => queued.Key == itemToRemove);
                 RemoveLayer(itemToRemove, false, true);
             }
 

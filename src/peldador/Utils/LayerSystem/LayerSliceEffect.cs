@@ -29,6 +29,7 @@ namespace peldador.Utils.LayerSystem
         private bool mRemoving;
 
         protected Vector3 mOriginalPosition;
+        private Vector3 mRestLocalPosition;
         
 
         protected abstract void CustomInit(bool removing);
@@ -99,8 +100,12 @@ namespace peldador.Utils.LayerSystem
 
         public void OnLayerPositionSet ()
         {
-            // Saves the position at setup for subclasses to use as their base position.
+            // A slice that its removal moved away is put back where it rested, then the position
+            // at setup is saved for subclasses to use as their base position.
+            if (mRemoving)
+                transform.localPosition = mRestLocalPosition;
             mOriginalPosition = transform.position;
+            mRestLocalPosition = transform.localPosition;
         }
 	}
 }

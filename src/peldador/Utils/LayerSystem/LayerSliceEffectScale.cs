@@ -11,6 +11,7 @@ namespace peldador.Utils.LayerSystem
         private bool _scaleAll = true;
 
         private GameobjectRelativeScaleAnimation mAnimation;
+        private Vector3[] mOriginalScales;
 
         /// <summary>
         /// Entering plays the scales in the given order and removing plays them reversed, while the
@@ -45,6 +46,12 @@ namespace peldador.Utils.LayerSystem
                 gameObjects = new GameObject[] { gameObject };
             }
 
+            // Each run scales from the targets' own scales, taken on the first run, as a removal
+            // leaves them scaled.
+            if (mOriginalScales == null)
+                mOriginalScales = gameObjects.Select(target => ((GameObject)target).transform.localScale).ToArray();
+            for (int i = 0; i < gameObjects.Length; i++)
+                ((GameObject)gameObjects[i]).transform.localScale = mOriginalScales[i];
             mAnimation.ActivateAnimation(gameObjects);
         }
 

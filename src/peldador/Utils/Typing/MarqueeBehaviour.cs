@@ -120,6 +120,7 @@ namespace peldador.Utils.Typing
             mTime = time;
             mCurrentTime = 0;
             mInitialValue = initialValue;
+            _mCurrentValue = initialValue;
             _mCurrentGoal = goalValue;
             this.SetText(initialValue);
         }

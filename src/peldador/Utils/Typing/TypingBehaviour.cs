@@ -52,7 +52,9 @@ namespace peldador.Utils.Typing
                 mIsTyping = true;
                 mTextToType = text;
                 this.TextInterpreter.Begin(text);
-                GameTimeScheduler.Schedule(GameTimeScheduler.ScheduleType.Normal, this.TypeText, (uint)this.TextInterpreter.GetTextSize() + 1, delay);
+                // Repeats until the interpreter has no fragment left, as a tag may be a fragment
+                // of its own that the text size does not count.
+                GameTimeScheduler.Schedule(GameTimeScheduler.ScheduleType.Normal, this.TypeText, delay);
             }
         }
         
@@ -83,6 +85,7 @@ namespace peldador.Utils.Typing
             }
             else
             {
+                GameTimeScheduler.RemoveAll(this.TypeText);
                 InvokeFinishedTyping(false);
             }	
         }
