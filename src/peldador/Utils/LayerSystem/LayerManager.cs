@@ -199,7 +199,7 @@ namespace peldador.Utils.LayerSystem
             newLayerObj.transform.position = new Vector3(0, BASE_HEIGHT + HEIGHT_INC * stackPlace, 0);
 
             // A layer unstacked or shown again is already stacked, and keeps its place.
-            if (!mLayerStack.Contains(newLayerObj))
+            if (stackPlace == mLayerStack.Count)
                 mLayerStack.Add(newLayerObj);
 
             if (dataPack != null)
