@@ -82,7 +82,7 @@ public class MainView : IInputReceivable
         // Setting this flag stops DismissAndGetNextLetter from sending the postman again.
         this.mGameOverOcurred = true;
         String message = null;
-        switch ((Indicators)indicator)
+        switch (indicator)
         {
             case Indicators.Popularity:
                 message = "And thus ends your reign. Hated by your people, despised by the noble and known " +

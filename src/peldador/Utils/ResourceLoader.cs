@@ -22,7 +22,7 @@ namespace peldador.Utils
             // Loading is skipped outside play mode, and callers get null.
             if (!Application.isPlaying)
             {
-                return (T)(object)null;
+                return null;
             }
             string filePath = fileName;
             // A null or empty path loads by file name alone.
