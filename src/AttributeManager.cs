@@ -88,8 +88,7 @@ public class AttributeManager
 	public void ConsumeResponseLetter(ResponseLetter responseLetter)
 	{
 		responseLetter.ChangedAttributes.ForEach(kvp => {
-			float wValue = kvp.Value;
-			SetAttribute(kvp.Key, GetAttribute(kvp.Key) + wValue);
+			SetAttribute(kvp.Key, GetAttribute(kvp.Key) + kvp.Value);
 		});
 
 		responseLetter.ChangedIndicators.ForEach(kvp => {

@@ -51,13 +51,9 @@ public class GameMatch
 		Attributes wAttribute = mAttributeElector.GetNextAttribute();
 		// The faction's current influence level decides which letter it sends.
 		mRequestLetter = RequestLetterManager.GetAndCheckRequestLetter(wAttribute, AttributeManager.GetAttributeInfluenceLevel(wAttribute));
-		List<Choice> wChoices = new List<Choice>();
-
-		wChoices = mRequestLetter.Choices;
-
 		if(RequestLetterArrived != null)
 		{
-			RequestLetterArrived(mRequestLetter, wChoices.ToArray());
+			RequestLetterArrived(mRequestLetter, mRequestLetter.Choices.ToArray());
 		}
 		Debug.Log("Request Letter: " + mRequestLetter.TextBody);
 		mRequestLetter.Choices.ForEach(choice => Debug.Log("Choice: " + choice.TextBody));

@@ -66,8 +66,6 @@ public static class RequestLetterManager
 
         data.Available = false;
 
-        var retLetter = data.Letter;
-
         // Once the last letter is used, the whole bucket is reset immediately, so the next call
         // always finds an available entry. With three letters the order runs A, B, C, then A
         // again.
@@ -76,7 +74,7 @@ public static class RequestLetterManager
             ReElectRequestLetter(attribute, influenceLevel);
         }
 
-        return retLetter;
+        return data.Letter;
     }
 
     private static void ReElectRequestLetter(Attributes attribute, AttributeInfluenceLevel influenceLevel)

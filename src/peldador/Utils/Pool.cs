@@ -37,8 +37,7 @@ namespace peldador.Utils
 		{
 			UnityEngine.Object prefab = Resources.Load (mResourceName);
 			
-			UnityEngine.Object instance = UnityEngine.Object.Instantiate (prefab);
-			GameObject gameObject = instance as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate (prefab) as GameObject;
 
 			// The prefab's root must carry a PoolElement. Otherwise this is null and Push throws.
 			PoolElement poolElement = gameObject.GetComponent<PoolElement> ();

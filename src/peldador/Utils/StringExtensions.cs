@@ -53,8 +53,7 @@ namespace peldador.Utils
 		
 		public static string[] GetLines(this string @string, StringSplitOptions options)
 		{
-			char newLine = Constants.NewLine;
-        	return @string.Split(new char[] { newLine }, options);	
+        	return @string.Split(new char[] { Constants.NewLine }, options);	
 		}
 		
 		public static string ConcatenateWithLineBreaks(params string[] values)
@@ -62,8 +61,7 @@ namespace peldador.Utils
 			StringBuilder builder = new StringBuilder();
 			for (int i = 0; i < values.Length; i++)
 			{
-				string value = values[i];
-				builder.Append(value);
+				builder.Append(values[i]);
 				if (i < values.Length - 1)
 				{
 					builder.Append(Constants.NewLine);

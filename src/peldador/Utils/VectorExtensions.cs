@@ -16,8 +16,7 @@ namespace peldador.Utils
 
 		public static float GetAngle(this Vector2 vector)
 		{
-			float value = Mathf.Atan2(vector.y, vector.x);
-			return value;
+			return Mathf.Atan2(vector.y, vector.x);
 		}
 	}
 }

@@ -75,8 +75,7 @@ namespace peldador.Utils.Persistence
 
             try
             {
-                string valueString = mCryptoProcessor.Decrypt(encryptedValueString);
-                return valueString;
+                return mCryptoProcessor.Decrypt(encryptedValueString);
             }
             catch (UnableToDecryptException)
             {
