@@ -26,6 +26,6 @@ public class Choice
 	{
 		responseLetter = ResponseLetter;
 
-		return responseLetter != null ? true : false;
+		return responseLetter != null;
 	}
 }

@@ -16,7 +16,7 @@ public class LocalizationSettings : ScriptableObject
 		foreach(LanguageCode wLangCode in Enum.GetValues(typeof(LanguageCode)))
 		{
 			// Matches the upper-cased code against the enum member's name.
-			if(wLangCode + string.Empty == langCode)
+			if(wLangCode.ToString() == langCode)
 			{
 				return wLangCode;
 			}

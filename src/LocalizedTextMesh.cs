@@ -19,7 +19,7 @@ public class LocalizedTextMesh : MonoBehaviour
 		// Only null is rejected; an empty key is still passed to Language.Get.
 		if (keyValue == null)
 		{
-			Debug.LogError("Please set the KeyValue that should be used for this TextMesh (" + base.name + ")");
+			Debug.LogError("Please set the KeyValue that should be used for this TextMesh (" + name + ")");
 			return;
 		}
 		

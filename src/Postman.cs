@@ -22,7 +22,7 @@ public class Postman : MonoBehaviour
 
     private void Awake ()
     {
-        this.mAnimator = base.GetComponent<tk2dSpriteAnimator>();
+        this.mAnimator = GetComponent<tk2dSpriteAnimator>();
         // Assignment replaces any handler already set on the animator, so this component is the
         // one that reacts to finished clips.
         this.mAnimator.AnimationCompleted = this.OnAnimationCompleted;
@@ -37,7 +37,7 @@ public class Postman : MonoBehaviour
     {
         // Only x and y come from the start marker; z is kept so the postman's depth does not
         // change.
-        base.transform.position = new Vector3(this._startingPosition.transform.position.x, this._startingPosition.transform.position.y, base.transform.position.z);
+        transform.position = new Vector3(this._startingPosition.transform.position.x, this._startingPosition.transform.position.y, transform.position.z);
     }
 
     /// <summary>
@@ -49,12 +49,12 @@ public class Postman : MonoBehaviour
         this.mOnDeliverAction = onDeliverAction;
 
         // Run
-        GameobjectPositionAnimation runAnimation = new GameobjectPositionAnimation (new float[] { 2f }, new ValueType[] { new Vector3(this._endingPosition.transform.position.x, this._endingPosition.transform.position.y, base.transform.position.z) }, new Vector3(this._startingPosition.transform.position.x, this._startingPosition.transform.position.y, base.transform.position.z));
+        GameobjectPositionAnimation runAnimation = new GameobjectPositionAnimation (new float[] { 2f }, new ValueType[] { new Vector3(this._endingPosition.transform.position.x, this._endingPosition.transform.position.y, transform.position.z) }, new Vector3(this._startingPosition.transform.position.x, this._startingPosition.transform.position.y, transform.position.z));
         // The run clip plays while the position animation moves the postman, and the deliver clip
         // takes over when the move ends.
         runAnimation.AnimationEnded += this.OnRunAnimationEnded;
         this.mAnimator.Play(PostmanAnimations.Run.ToString());
-        CodeAnimationManager.Instance.ActivateAnimation(runAnimation, new GameObject[] { base.gameObject }, false);
+        CodeAnimationManager.Instance.ActivateAnimation(runAnimation, new GameObject[] { gameObject }, false);
     }
 
     #region Events
