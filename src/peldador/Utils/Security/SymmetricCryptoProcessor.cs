@@ -36,12 +36,12 @@ namespace peldador.Utils.Security
 		{
 			try
 			{
-				using (ICryptoTransform _dec = mCryptoMethod.CreateDecryptor())
+				using (ICryptoTransform decryptor = mCryptoMethod.CreateDecryptor())
 				{
 					byte[] data = FromHexString(value);
 					using (MemoryStream ms = new MemoryStream(data))
 					{
-						using (CryptoStream cs = new CryptoStream(ms, _dec, CryptoStreamMode.Read))
+						using (CryptoStream cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read))
 						{
 							List<byte> bytes = new List<byte>();
 							int result;
@@ -63,16 +63,16 @@ namespace peldador.Utils.Security
 		
 		public string Encrypt(string value)
 		{
-			using (ICryptoTransform _enc = mCryptoMethod.CreateEncryptor())
+			using (ICryptoTransform encryptor = mCryptoMethod.CreateEncryptor())
 			{
-				using (MemoryStream _ms = new MemoryStream())
+				using (MemoryStream ms = new MemoryStream())
 				{
-					using (CryptoStream _cs = new CryptoStream(_ms, _enc, CryptoStreamMode.Write))
+					using (CryptoStream cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write))
 					{
 						byte[] dataToEncrypt = Encoding.UTF8.GetBytes(value);
-						_cs.Write(dataToEncrypt, 0, dataToEncrypt.Length);
-						_cs.FlushFinalBlock();
-						return ToHexString(_ms.ToArray());
+						cs.Write(dataToEncrypt, 0, dataToEncrypt.Length);
+						cs.FlushFinalBlock();
+						return ToHexString(ms.ToArray());
 					}
 				}
 			}
