@@ -27,15 +27,15 @@ public class LetterAndFrameContainer : MonoBehaviour
         mOnArrive = onArrive;
         mIsAnimating = true;
 
-        GameobjectPositionIncrementAnimation poanim = new GameobjectPositionIncrementAnimation(
+        GameobjectPositionIncrementAnimation slideAnimation = new GameobjectPositionIncrementAnimation(
             new float[] { 1.0f },
             new ValueType[] { new Vector3(0, animation == LetterAndFrameAnimations.FrameUp ? -mScreenHeight : mScreenHeight, 0) },
             Vector3.zero,
             false);
 
-        poanim.AnimationEnded += OnAnimationEnded;
+        slideAnimation.AnimationEnded += OnAnimationEnded;
 
-        CodeAnimationManager.Instance.ActivateAnimation(poanim, new GameObject[] { gameObject }, false);
+        CodeAnimationManager.Instance.ActivateAnimation(slideAnimation, new GameObject[] { gameObject }, false);
     }
 
     /// <summary>
